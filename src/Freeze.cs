@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Freeze : MonoBehaviour{
+	
+	/// <summary>
+	/// Static counter shared by all Freeze instances: a reset or destroy on any of them restarts
+	/// the 10 s timer for every one.
+	/// </summary>
+	private static float counter = 0;
+
+	private void Start () {
+	}
+	private void Update () {
+		counter += Time.deltaTime;
+
+		if(counter > 10){
+			counter = 0;
+			SendMessageUpwards("FreezeExited", SendMessageOptions.DontRequireReceiver );
+		}
+	}
+	
+	
+	// reset counter
+	void OnDestroy(){
+		counter = 0;
+	}
+	
+	public void ResetEffect(){
+		counter = 0;
+	}
+}

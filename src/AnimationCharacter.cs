@@ -108,6 +108,7 @@ public class AnimationCharacter : MonoBehaviour {
 			FPS = 20f;
 			loop = false;
 		} 
+		endFrame = frames.Length - 1;
 		StartCoroutine("Animate");
 	}
 }

@@ -3,10 +3,10 @@ using UnityEngine;
 public class Freeze : MonoBehaviour{
 	
 	/// <summary>
-	/// Static counter shared by all Freeze instances: a reset or destroy on any of them restarts
-	/// the 10 s timer for every one.
+	/// Scaled time since this instance began or was last reset; each instance keeps its own
+	/// 10 s timer.
 	/// </summary>
-	private static float counter = 0;
+	private float counter = 0;
 
 	private void Start () {
 	}

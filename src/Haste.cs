@@ -4,10 +4,10 @@ using UnityEngine;
 public class Haste : MonoBehaviour  {
 	
 	/// <summary>
-	/// Static counter shared by all Haste instances: a reset or destroy on any of them restarts the
-	/// timer for every one.
+	/// Scaled time since this instance began or was last reset; each instance keeps its own
+	/// 10 s timer.
 	/// </summary>
-	private static float counter = 0;
+	private float counter = 0;
 
 	private void Start () {
 	}

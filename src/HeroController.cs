@@ -85,11 +85,11 @@ public class HeroController : MonoBehaviour {
 				transform.localScale = new Vector3(-2, transform.localScale.y, transform.localScale.z);
 				// game manager for layer moving
 				float zPos = 0.005f;
-				// The layers move against the hero's direction. The step is per frame, not scaled
-				// by deltaTime.
+				// The layers move against the hero's direction. The steps are set for 30 frames a
+				// second of scaled time, so the layers keep pace with the hero and stop in a pause.
 				foreach(Transform go in gameManager.listLayerTransform){
 					zPos = zPos + 0.002f;
-					go.position = new Vector3(go.position.x + zPos, go.position.y, go.position.z);
+					go.position = new Vector3(go.position.x + zPos * Time.deltaTime * 30f, go.position.y, go.position.z);
 				}
 
 			}
@@ -105,7 +105,7 @@ public class HeroController : MonoBehaviour {
 				float zPos = 0.005f;
 				foreach(Transform go in gameManager.listLayerTransform){
 					zPos = zPos + 0.002f;
-					go.position = new Vector3(go.position.x - zPos , go.position.y, go.position.z);
+					go.position = new Vector3(go.position.x - zPos * Time.deltaTime * 30f, go.position.y, go.position.z);
 				}
 			}
 			

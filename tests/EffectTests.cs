@@ -53,14 +53,18 @@ public class EffectTests {
 	[Fact]
 	public void StunSendsStunExitedUpItsParentsAfterTenSeconds () {
 		Program.Setup ();
-		StunListener parent = new GameObject ("Stunned").AddComponent<StunListener> ();
-		GameObject child = new GameObject ("Stun");
-		child.transform.parent = parent.transform;
-		child.AddComponent<Stun> ();
+		// two stunned at once, each on its own timer
+		StunListener[] parents = new StunListener[2];
+		for (int i = 0; i < parents.Length; i++) {
+			parents[i] = new GameObject ("Stunned").AddComponent<StunListener> ();
+			GameObject child = new GameObject ("Stun");
+			child.transform.parent = parents[i].transform;
+			child.AddComponent<Stun> ();
+		}
 		Program.Command ("wait 9.9");
-		Assert.False (parent.exited);
+		Assert.All (parents, p => Assert.False (p.exited));
 		Program.Command ("wait 0.2");
-		Assert.True (parent.exited);
+		Assert.All (parents, p => Assert.True (p.exited));
 	}
 
 	class StunListener : MonoBehaviour {

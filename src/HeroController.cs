@@ -86,7 +86,7 @@ public class HeroController : MonoBehaviour {
 				// game manager for layer moving
 				float zPos = 0.005f;
 				// The layers move against the hero's direction. The steps are set for 30 frames a
-				// second of scaled time, so the layers keep pace with the hero and stop in a pause.
+				// second of scaled time, so any frame rate moves them alike and a pause stops them.
 				foreach(Transform go in gameManager.listLayerTransform){
 					zPos = zPos + 0.002f;
 					go.position = new Vector3(go.position.x + zPos * Time.deltaTime * 30f, go.position.y, go.position.z);

@@ -36,9 +36,9 @@ public class EffectHandler : MonoBehaviour {
 	}
 
 	public void FreezeExited(){
-		// The cast is false when the component is missing or destroyed. Undoing only when it is
+		// The bool is false when the component is missing or destroyed. Undoing only when it is
 		// present keeps a second exit message from reversing the speed change twice.
-		bool freezeObjectExist = (bool)gameObject.GetComponent<Freeze> ();
+		bool freezeObjectExist = gameObject.GetComponent<Freeze> ();
 
 		if(freezeObjectExist){
 			basicInfo.SetSpeedMultiplier (0.5f);
@@ -54,7 +54,7 @@ public class EffectHandler : MonoBehaviour {
 	}
 	
 	public void HasteExited(){
-		bool hasteObjectExist = (bool)gameObject.GetComponent<Haste> ();
+		bool hasteObjectExist = gameObject.GetComponent<Haste> ();
 
 		if(hasteObjectExist){
 			stateHandler.ChangeMode (EffectMode.Normal);
@@ -81,7 +81,7 @@ public class EffectHandler : MonoBehaviour {
 	}
 	
 	public void SlowTimeExited(){
-		bool slowTimeObjectExist = (bool)gameObject.GetComponent<SlowTime> ();
+		bool slowTimeObjectExist = gameObject.GetComponent<SlowTime> ();
 
 		if(slowTimeObjectExist){
 			Destroy (gameObject.GetComponent<SlowTime> ());

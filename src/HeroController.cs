@@ -84,12 +84,12 @@ public class HeroController : MonoBehaviour {
 				// changing the image horizontal facing
 				transform.localScale = new Vector3(-2, transform.localScale.y, transform.localScale.z);
 				// game manager for layer moving
-				float zPos = 0.005f;
+				float layerStep = 0.005f;
 				// The layers move against the hero's direction. The steps are set for 30 frames a
 				// second of scaled time, so any frame rate moves them alike and a pause stops them.
-				foreach(Transform go in gameManager.listLayerTransform){
-					zPos = zPos + 0.002f;
-					go.position = new Vector3(go.position.x + zPos * Time.deltaTime * 30f, go.position.y, go.position.z);
+				foreach(Transform layer in gameManager.listLayerTransform){
+					layerStep = layerStep + 0.002f;
+					layer.position = new Vector3(layer.position.x + layerStep * Time.deltaTime * 30f, layer.position.y, layer.position.z);
 				}
 
 			}
@@ -102,10 +102,10 @@ public class HeroController : MonoBehaviour {
 				// changing the image horizontal facing
 				transform.localScale = new Vector3(2, transform.localScale.y, transform.localScale.z);
 				// game manager for layer moving
-				float zPos = 0.005f;
-				foreach(Transform go in gameManager.listLayerTransform){
-					zPos = zPos + 0.002f;
-					go.position = new Vector3(go.position.x - zPos * Time.deltaTime * 30f, go.position.y, go.position.z);
+				float layerStep = 0.005f;
+				foreach(Transform layer in gameManager.listLayerTransform){
+					layerStep = layerStep + 0.002f;
+					layer.position = new Vector3(layer.position.x - layerStep * Time.deltaTime * 30f, layer.position.y, layer.position.z);
 				}
 			}
 			

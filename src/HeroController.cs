@@ -222,7 +222,7 @@ public class HeroController : MonoBehaviour {
 	}
 
 	// success combo animation
-	void SuccessCombo(bool a) {
+	void SuccessCombo(bool success) {
 		// getting the position of the hero
 		Vector3 tempV3 = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y + 1f, 
 		                              gameObject.transform.position.z);
@@ -231,10 +231,10 @@ public class HeroController : MonoBehaviour {
 		// combo text mesh
 		TextMesh tm = goText.GetComponent<TextMesh> ();
 		// putting the text
-		tm.text = a ? comboStreak + " CAKE STREAK!!" : "COMBO BREAKER!!!";
+		tm.text = success ? comboStreak + " CAKE STREAK!!" : "COMBO BREAKER!!!";
 		// animate it
-		AnimationComboText atc = goText.GetComponent<AnimationComboText> ();
+		AnimationComboText act = goText.GetComponent<AnimationComboText> ();
 		// show combo
-		atc.ShowCombo ();
+		act.ShowCombo ();
 	}
 }

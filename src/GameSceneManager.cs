@@ -10,8 +10,8 @@ public enum GameState {
 
 public class GameSceneManager : MonoBehaviour {
 	// manager restart event
-	public delegate void RestartGameHanlder();
-	public static RestartGameHanlder restartGameEvent;
+	public delegate void RestartGameHandler();
+	public static RestartGameHandler restartGameEvent;
 
 	// ArrayList for drops  and layers
 	public ArrayList listDrops, listLayerTransform;

@@ -6,14 +6,14 @@ public class GameOverManager : MonoBehaviour {
 
 	private bool isAnimating;
 	private float counter=1f;
-	private GameObject go1;
+	private GameObject gameOverBG;
 	
 	void Start () {
 		// load the sprite
-		go1 =  Resources.Load("Prefab/prefab_mainBG", typeof(GameObject)) as GameObject;
-		go1 = Instantiate(go1) as GameObject;
-		go1.renderer.material.SetTexture("_MainTex", Resources.Load("Arts/mainBG_gameOver") as Texture);
-		go1.transform.position = new Vector3(go1.transform.position.x, go1.transform.position.y + 1, go1.transform.position.z - 1);
+		gameOverBG =  Resources.Load("Prefab/prefab_mainBG", typeof(GameObject)) as GameObject;
+		gameOverBG = Instantiate(gameOverBG) as GameObject;
+		gameOverBG.renderer.material.SetTexture("_MainTex", Resources.Load("Arts/mainBG_gameOver") as Texture);
+		gameOverBG.transform.position = new Vector3(gameOverBG.transform.position.x, gameOverBG.transform.position.y + 1, gameOverBG.transform.position.z - 1);
 	}
 
 	void Update () {
@@ -29,8 +29,8 @@ public class GameOverManager : MonoBehaviour {
 		while (true) {
 			// taking out the colors
 			counter -= 0.02f;
-			go1.renderer.material.color = new Color(go1.renderer.material.color.r, 
-			                                        go1.renderer.material.color.g, go1.renderer.material.color.b, counter);
+			gameOverBG.renderer.material.color = new Color(gameOverBG.renderer.material.color.r, 
+			                                               gameOverBG.renderer.material.color.g, gameOverBG.renderer.material.color.b, counter);
 			// if counter is 0, then stop the coroutine and change the scene to game again
 			if(counter <= 0) {
 				// The scene is loaded here even though the object is destroyed first.
